@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class Alpha : MonoBehaviour {
+	public AudioClip[] clips;
+	public AudioSource levelLoadedaudio;
+	private int lastlevelNumber;
+	// Use this for initialization
+	void Awake () {
+		// Survives scene loads, so the music and OnLevelWasLoaded keep running.
+		DontDestroyOnLoad (transform.gameObject);
+		QualitySettings.SetQualityLevel (0, true);
+		PlayerPrefs.SetInt ("ComicLook", -1);
+		PlayerPrefs.SetInt ("ScreenSpaceAmbientOcclusion", 1);
+	}
+	// Update is called once per frame
+	void Update () {
+		if (!GetComponent<AudioSource> ().isPlaying) {
+			// Integer Random.Range excludes the max, so every clip can be picked.
+			GetComponent<AudioSource> ().clip = clips [Random.Range (0, clips.Length)];
+			GetComponent<AudioSource> ().Play ();
+		}
+	}
+	void OnLevelWasLoaded(int level){
+		if (lastlevelNumber != level) {
+			levelLoadedaudio.Play ();
+		}
+		lastlevelNumber = level;
+		Cursor.visible = false;
+		Time.timeScale = 1.5f;
+		// Only scene indices above 4 are saved as progress.
+		if (level > 4) {
+			PlayerPrefs.SetInt ("LEVEL", level);
+		}
+	}
+
+}

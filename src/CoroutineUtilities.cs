@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections;
+public static class CoroutineUtilities {
+
+	/// <summary>
+	/// Counts unscaled real time, so it still finishes while Time.timeScale is 0.
+	/// </summary>
+	public static IEnumerator WaitForRealTime(float delay){
+		while(true){
+			float pauseEndTime = Time.realtimeSinceStartup + delay;
+			while(Time.realtimeSinceStartup < pauseEndTime){
+				yield return 0;
+			}
+			break;
+		}
+	}
+}
