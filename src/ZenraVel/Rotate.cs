@@ -8,8 +8,8 @@ namespace ZenraVel{
 		public void Update () {
 			transform.Rotate (Vector3.right, x * Time.deltaTime);
 			transform.Rotate (Vector3.up, y * Time.deltaTime);
-			// Down opposes up, so net yaw is (y - z) degrees per second, -2 by default.
-			transform.Rotate (Vector3.down, z * Time.deltaTime);
+			// z turns about the z axis, as x does about x and y about y.
+			transform.Rotate (Vector3.forward, z * Time.deltaTime);
 		}
 	}
 }
