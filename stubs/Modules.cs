@@ -18,21 +18,30 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
-        static HashSet<KeyCode> now = new HashSet<KeyCode>(), last = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
+        static HashSet<KeyCode> now = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         public static Vector3 mousePosition;
 
         public static bool GetKey(KeyCode key) => now.Contains(key);
         public static bool GetKey(string name) => GetKey((KeyCode)name[0]);
-        public static bool GetKeyDown(KeyCode key) => now.Contains(key) && !last.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyDown(string name) => GetKeyDown((KeyCode)name[0]);
         public static bool GetMouseButton(int button) => GetKey(Mouse(button));
         public static bool GetMouseButtonDown(int button) => GetKeyDown(Mouse(button));
-        public static bool GetMouseButtonUp(int button) => last.Contains(Mouse(button)) && !now.Contains(Mouse(button));
+        public static bool GetMouseButtonUp(int button) => up.Contains(Mouse(button));
 
-        // The host's hands: what is held when a frame starts counts for that frame.
-        public static void Hold(KeyCode key) => held.Add(key);
-        public static void Release(KeyCode key) => held.Remove(key);
+        // The host's hands: a frame sees what is held when it starts, and what went down or up
+        // since the last frame.
+        public static void Hold(KeyCode key)
+        {
+            if (held.Add(key)) pressed.Add(key);
+        }
+
+        public static void Release(KeyCode key)
+        {
+            if (held.Remove(key)) released.Add(key);
+        }
+
         public static void SetMouseButton(int button, bool down)
         {
             if (down) Hold(Mouse(button)); else Release(Mouse(button));
@@ -42,13 +51,16 @@ namespace UnityEngine
 
         internal static void Next()
         {
-            last = now;
             now = new HashSet<KeyCode>(held);
+            down = new HashSet<KeyCode>(pressed);
+            up = new HashSet<KeyCode>(released);
+            pressed.Clear();
+            released.Clear();
         }
 
         internal static void Reset()
         {
-            held.Clear(); now.Clear(); last.Clear();
+            foreach (var keys in new[] { held, pressed, released, now, down, up }) keys.Clear();
             mousePosition = Vector3.zero;
         }
     }
