@@ -112,12 +112,11 @@ public static class Program
         new GameObject("EventSystem").AddComponent<EventSystem>();
         var canvas = new GameObject("Canvas") { tag = "Canvas" };
         canvas.AddComponent<CanvasScriptMine>().levelTxt = canvas.AddComponent<Text>();
-        Make("Ground", "Ground", 0, -0.5f, new Vector3(20, 1, 1), false);
+        Make("Ground", "Ground", 0, -0.5f, new Vector3(20, 1, 1), false).AddComponent<BoxCollider>().size = new Vector3(20, 1, 1);
         Make("Spikes", "Spikes", 2, 0.5f, Vector3.one, true);
 
         var player = Make("Player", "Player", -3, 0.5f, Vector3.one, false);
         player.AddComponent<Rigidbody>();
-        player.AddComponent<BoxCollider>().isTrigger = true;
         var move = player.AddComponent<PlayerMove>();
         move.MoveSpeed = 4;
         move.animator = player.AddComponent<Animator>();
