@@ -43,9 +43,13 @@ public abstract class Scene
     // A character as a level holds it, standing on ground unless floating.
     protected static PlayerMove Player(float x = 0, string tag = "Player", bool floating = false)
     {
-        if (!floating) Box("Ground", x, -0.5f, false).transform.localScale = new Vector3(60, 1, 1);
+        if (!floating)
+        {
+            var ground = Box("Ground", x, -0.5f, false);
+            ground.transform.localScale = new Vector3(60, 1, 1);
+            ground.AddComponent<BoxCollider>().isTrigger = true;
+        }
         var go = Box(tag, x, 0.5f, false);
-        go.AddComponent<BoxCollider>().isTrigger = true;
         go.AddComponent<Rigidbody>().useGravity = !floating;
         var p = go.AddComponent<PlayerMove>();
         p.MoveSpeed = 5;
@@ -54,6 +58,7 @@ public abstract class Scene
         p.audioJump = go.AddComponent<AudioSource>();
         p.audioFeder = go.AddComponent<AudioSource>();
         p.runningClipsNormal = new[] { new AudioClip(0.5f) };
+        p.audioFeder.clip = p.runningClipsNormal[0];
         p.sleeping = new GameObject("Sleeping");
         p.sleeping.transform.parent = go.transform;
         p.sleeping.SetActive(false);
@@ -67,6 +72,17 @@ public abstract class Scene
         Input.Hold(key);
         Engine.Run(frames);
         Input.Release(key);
+    }
+
+    // Points the mouse at a world point seen by the main camera of Level().
+    protected static void Aim(float x, float y) => Input.mousePosition = new Vector3((x * 9 / 80 + 1) * 960, (y / 5 + 1) * 540, 0);
+
+    protected static void Click(int frames = 1)
+    {
+        Input.SetMouseButton(0, true);
+        Engine.Run(frames);
+        Input.SetMouseButton(0, false);
+        Engine.Frame();
     }
 
     protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
