@@ -38,7 +38,7 @@ public static class Program
         Until(() => GUI.color.a > 0);
         Console.WriteLine("no player is left: the screen fades to black");
         Until(() => shownLevel == 8);
-        Console.WriteLine($"the screen is black at {GUI.color.a:F2}, and fades in again");
+        Console.WriteLine($"the fade stood at {GUI.color.a:F2} and turns back in");
         Until(() => GUI.color.a == 0);
         Console.WriteLine("the screen has faded in");
     }
