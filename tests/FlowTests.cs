@@ -85,6 +85,7 @@ public class FlowTests : Scene
     [InlineData("NewGame", 8, 8)]
     [InlineData("SkipLevel", 6, 0)]
     [InlineData("SkipLevel", 7, 8)]
+    [InlineData("SkipLevel", 8, 9)]
     public void MenuButtonsLoadTheirLevels(string button, int saved, int level)
     {
         PlayerPrefs.SetInt("LEVEL", saved);
