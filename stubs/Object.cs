@@ -110,16 +110,7 @@ namespace UnityEngine
         {
             for (var t = GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
                     if (f.GetValue(this) is Object o && map.TryGetValue(o, out var clone)) f.SetValue(this, clone);
-                    else if (f.GetValue(this) is Object[] array && array.Any(e => !(e is null) && map.ContainsKey(e)))
-                    {
-                        var copy = (Object[])array.Clone();
-                        for (int i = 0; i < copy.Length; i++)
-                            if (!(copy[i] is null) && map.TryGetValue(copy[i], out var e)) copy[i] = e;
-                        f.SetValue(this, copy);
-                    }
-                }
         }
     }
 
