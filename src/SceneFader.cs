@@ -6,23 +6,24 @@ using UnityEngine;
 /// </summary>
 public class SceneFader : MonoBehaviour {
 	public Texture2D fadeTexture;
-	public float fadeSpeed = 0.8f;
+	public float fadeTime = 0.8f;
 	private float opacity;
 	private int fadeDirection = -1;
 
 	void Update () {
-		opacity = Mathf.Clamp01 (opacity + fadeDirection * fadeSpeed * Time.deltaTime);
+		opacity = Mathf.Clamp01 (opacity + fadeDirection * Time.deltaTime / fadeTime);
 	}
 	void OnGUI () {
 		GUI.color = new Color (1, 1, 1, opacity);
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), fadeTexture);
 	}
 	/// <summary>
-	/// 1 fades to black, -1 fades back in. Returns the fade speed, the time a caller may wait on.
+	/// 1 fades to black, -1 fades back in. Returns the fade's length in seconds, the time a caller
+	/// may wait on.
 	/// </summary>
 	public float BeginFade (int direction) {
 		fadeDirection = direction;
-		return fadeSpeed;
+		return fadeTime;
 	}
 	void OnLevelWasLoaded (int level) {
 		BeginFade (-1);

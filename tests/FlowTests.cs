@@ -38,16 +38,16 @@ public class FlowTests : Scene
         new GameObject("Dead").AddComponent<NextLevel>();
         Engine.Run(170);
         Assert.Equal(0, Application.loadedLevel);
-        Assert.InRange(GUI.color.a, 0.2f, 0.4f);
+        Assert.InRange(GUI.color.a, 0.4f, 0.6f);
         Engine.Run(25);
         Assert.Equal(1, Application.loadedLevel);
-        Assert.InRange(GUI.color.a, 0.3f, 0.6f);
+        Assert.InRange(GUI.color.a, 0.8f, 0.9f);
         Engine.Run(50);
         Assert.Equal(0, GUI.color.a);
     }
 
     [Fact]
-    public void AlphaSurvivesLoadsPlaysMusicAndSavesProgressAbove4()
+    public void AlphaSurvivesLoadsPlaysMusicAndSavesLevelsFrom7AsProgress()
     {
         var go = new GameObject("Alpha");
         var music = go.AddComponent<AudioSource>();
