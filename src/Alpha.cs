@@ -27,8 +27,8 @@ public class Alpha : MonoBehaviour {
 		lastlevelNumber = level;
 		Cursor.visible = false;
 		Time.timeScale = 1.5f;
-		// Only scene indices above 4 are saved as progress.
-		if (level > 4) {
+		// Only the levels, scene 7 on, are saved as progress, so a mini-game keeps it.
+		if (level > 6) {
 			PlayerPrefs.SetInt ("LEVEL", level);
 		}
 	}

@@ -58,12 +58,12 @@ public class FlowTests : Scene
         Engine.Run(10);
         Assert.Equal((0, -1, 1), (QualitySettings.GetQualityLevel(), PlayerPrefs.GetInt("ComicLook"), PlayerPrefs.GetInt("ScreenSpaceAmbientOcclusion")));
         Assert.True(music.isPlaying);
-        foreach (int level in new[] { 4, 5 })
+        foreach (int level in new[] { 7, 5 })
         {
             Application.LoadLevel(level);
             Engine.Frame();
         }
-        Assert.Equal((5, false, 1.5f, true), (PlayerPrefs.GetInt("LEVEL"), Cursor.visible, Time.timeScale, alpha.levelLoadedaudio.isPlaying));
+        Assert.Equal((7, false, 1.5f, true), (PlayerPrefs.GetInt("LEVEL"), Cursor.visible, Time.timeScale, alpha.levelLoadedaudio.isPlaying));
         alpha.levelLoadedaudio.Stop();
         Application.LoadLevel(5);
         Engine.Frame();
