@@ -27,7 +27,8 @@ public class Alpha : MonoBehaviour {
 		lastlevelNumber = level;
 		Cursor.visible = false;
 		Time.timeScale = 1.5f;
-		// Only the levels, scene 7 on, are saved as progress, so a mini-game keeps it.
+		// Only levels from 7 on, where New Game starts, are saved as progress, so the endless
+		// runner (5) does not overwrite it.
 		if (level > 6) {
 			PlayerPrefs.SetInt ("LEVEL", level);
 		}
