@@ -38,7 +38,7 @@ public class PlayerMove : MonoBehaviour {
     public bool canMove4Directions;
     public GameObject DirectionGuy;
     public LayerMask mask;
-    private float temp, temp2;
+    private float clickXDistance, clickZOffset;
 
     public bool dontUsePortal;
     public GameObject portalEffect;
@@ -326,24 +326,24 @@ public class PlayerMove : MonoBehaviour {
                 {
                     Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                     RaycastHit hit;
-                    // If the ray misses, temp and temp2 keep their values from the last hit, so
-                    // the character keeps heading to the last clicked point.
+                    // If the ray misses, clickXDistance and clickZOffset keep their values from
+                    // the last hit, so the character keeps heading to the last clicked point.
                     if (Physics.Raycast(ray, out hit, 100, mask))
                     {
                         PlayerXPos = gameObject.transform.position.x;
                         clickXPos = hit.point.x;
-                        // temp is the absolute x distance to the click, and temp2 is player z
-                        // minus click z. A click within 0.2 in x and more than 0.2 beyond the
-                        // player in z moves the character forward.
-                        temp = (PlayerXPos - clickXPos);
-                        if (temp < 0)
+                        // clickXDistance is the absolute x distance to the click, and
+                        // clickZOffset is player z minus click z. A click within 0.2 in x and more
+                        // than 0.2 beyond the player in z moves the character forward.
+                        clickXDistance = (PlayerXPos - clickXPos);
+                        if (clickXDistance < 0)
                         {
-                            temp = temp * -1;
+                            clickXDistance = clickXDistance * -1;
                         }
-                        temp2 = (gameObject.transform.position.z) - hit.point.z;
+                        clickZOffset = (gameObject.transform.position.z) - hit.point.z;
                     }
 
-                    if (temp < 0.2f && temp2 < -0.2)
+                    if (clickXDistance < 0.2f && clickZOffset < -0.2)
                     {
                         transform.position += Vector3.forward * Time.deltaTime * MoveSpeed;
                         animator.SetInteger("Anim", 1);
@@ -357,7 +357,7 @@ public class PlayerMove : MonoBehaviour {
                             audioRun.Play();
                         }
                     }
-                    else if (temp < 0.2f && temp2 > 0.2)
+                    else if (clickXDistance < 0.2f && clickZOffset > 0.2)
                     {
                         transform.position += Vector3.back * Time.deltaTime * MoveSpeed;
                         animator.SetInteger("Anim", 1);
