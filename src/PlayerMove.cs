@@ -113,7 +113,7 @@ public class PlayerMove : MonoBehaviour {
             }
             // The focus form gets a larger orthographic view, matching its ±14 wrap bounds in
             // Update.
-            Camera.main.GetComponent<Camera>().orthographicSize = 10;
+            Camera.main.orthographicSize = 10;
         }
     }
 
@@ -164,7 +164,7 @@ public class PlayerMove : MonoBehaviour {
             {
                 if (Input.GetKeyDown("q"))
                 {
-                    GameObject Bullet = Instantiate(bulletToShoot, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+                    GameObject Bullet = Instantiate(bulletToShoot, transform.position, transform.rotation) as GameObject;
                     Bullet.GetComponent<ChangeTagAfter>().direction = 0;
                     Bullet.GetComponent<ChangeTagAfter>().whoShotIt = gameObject;
                 }
@@ -174,7 +174,7 @@ public class PlayerMove : MonoBehaviour {
             { 
                 if (Input.GetKeyDown("e"))
                 {
-                    GameObject Bullet = Instantiate(bulletToShoot, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+                    GameObject Bullet = Instantiate(bulletToShoot, transform.position, transform.rotation) as GameObject;
                     Bullet.GetComponent<ChangeTagAfter>().direction = 1;
                     Bullet.GetComponent<ChangeTagAfter>().whoShotIt = gameObject;
                 }
@@ -588,28 +588,24 @@ public class PlayerMove : MonoBehaviour {
                 {
                     if (other.gameObject.GetComponent<Rigidbody>())
                     {
-                        var s2 = animator.GetInteger("Anim");
+                        if (other.gameObject.tag == "UpPicker")
                         {
-                            if (other.gameObject.tag == "UpPicker")
-                            {
-                                if (movingNormal)
-                                {
-                                    other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ;
-                                }
-                                else
-                                {
-                                    other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
-                                }
-                            }
                             if (movingNormal)
                             {
-                                other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
-      
+                                other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ;
                             }
                             else
                             {
-                                other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation;
+                                other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX;
                             }
+                        }
+                        if (movingNormal)
+                        {
+                            other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
+                        }
+                        else
+                        {
+                            other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation;
                         }
                     }
                 }
