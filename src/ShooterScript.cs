@@ -19,16 +19,16 @@ public class ShooterScript : MonoBehaviour {
 	private bool canChange=true;
 
 	void Start(){
-		GameObject t = GameObject.FindGameObjectWithTag ("Player");
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 
-		if (t != null) {
-			target = t.transform;
+		if (player != null) {
+			target = player.transform;
 		}
 
-		GameObject tt = GameObject.FindGameObjectWithTag ("PlayerWithSuperPowers");
+		GameObject superPlayer = GameObject.FindGameObjectWithTag ("PlayerWithSuperPowers");
 
-		if (target == null && tt != null) {
-			target = tt.transform;
+		if (target == null && superPlayer != null) {
+			target = superPlayer.transform;
 		}
 
 		myTransform = transform; //Caching the transform for faster performance.
@@ -39,16 +39,16 @@ public class ShooterScript : MonoBehaviour {
 		
 		if (target == null) {
 			
-			GameObject t = GameObject.FindGameObjectWithTag ("PlayerWithSuperPowers");
-			if(t != null)
-				target = t.transform;
+			GameObject superPlayer = GameObject.FindGameObjectWithTag ("PlayerWithSuperPowers");
+			if(superPlayer != null)
+				target = superPlayer.transform;
 		}
 		
 		if (target == null) {
 			
-			GameObject t = GameObject.FindGameObjectWithTag ("Player");
-			if(t != null)
-				target = t.transform;
+			GameObject player = GameObject.FindGameObjectWithTag ("Player");
+			if(player != null)
+				target = player.transform;
 		} else {
 			// Slerp eases toward the target by rotationSpeed times deltaTime each frame. A
 			// fraction of 1 or more snaps straight to it.
@@ -64,16 +64,16 @@ public class ShooterScript : MonoBehaviour {
 			canChange=false;
 			Transform pos = other.gameObject.transform;
 			// PlayerMove state is copied before the swap so the armed player keeps it.
-			bool a = other.gameObject.GetComponent<PlayerMove>().dontUsePortal;
-			bool b = other.gameObject.GetComponent<PlayerMove>().CanBePlayed;
-			int c = other.gameObject.GetComponent<PlayerMove>().ReihenfolgeBei3;
-			bool d = other.gameObject.GetComponent<PlayerMove>().are3;
+			bool dontUsePortal = other.gameObject.GetComponent<PlayerMove>().dontUsePortal;
+			bool canBePlayed = other.gameObject.GetComponent<PlayerMove>().CanBePlayed;
+			int reihenfolgeBei3 = other.gameObject.GetComponent<PlayerMove>().ReihenfolgeBei3;
+			bool are3 = other.gameObject.GetComponent<PlayerMove>().are3;
 			Destroy (other.gameObject);
 			GameObject playerWithGun = Instantiate (newPlayerWithGun, pos.position, pos.rotation) as GameObject;
-			playerWithGun.GetComponent<PlayerMove>().dontUsePortal = a;
-			playerWithGun.GetComponent<PlayerMove>().CanBePlayed= b;
-			playerWithGun.GetComponent<PlayerMove>().ReihenfolgeBei3 = c;
-			playerWithGun.GetComponent<PlayerMove>().are3=d;
+			playerWithGun.GetComponent<PlayerMove>().dontUsePortal = dontUsePortal;
+			playerWithGun.GetComponent<PlayerMove>().CanBePlayed= canBePlayed;
+			playerWithGun.GetComponent<PlayerMove>().ReihenfolgeBei3 = reihenfolgeBei3;
+			playerWithGun.GetComponent<PlayerMove>().are3=are3;
 			Destroy(transform.gameObject);
 		}
 	}
