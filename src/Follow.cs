@@ -12,7 +12,7 @@ public class Follow : MonoBehaviour {
 	public Transform myTransform;
 	
 	public GameObject hit;
-	int number;
+	int hits;
 	public GameObject elektro;
 	public GameObject explosion;
 	public GameObject ShooterDown;
@@ -21,16 +21,16 @@ public class Follow : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		GameObject tager = GameObject.FindGameObjectWithTag ("Player");
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		
-		if (tager != null) {
-			target = tager.transform;
+		if (player != null) {
+			target = player.transform;
 		}
 		
-		GameObject tager2 = GameObject.FindGameObjectWithTag ("PlayerWithSuperPowers");
+		GameObject superPlayer = GameObject.FindGameObjectWithTag ("PlayerWithSuperPowers");
 		
-		if (target == null && tager2 != null) {
-			target = tager2.transform;
+		if (target == null && superPlayer != null) {
+			target = superPlayer.transform;
 		}
 		
 		
@@ -56,17 +56,17 @@ public class Follow : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider other)
 	{		
-		if ((other.gameObject.tag == "Player" || other.gameObject.tag == "PlayerWithSuperPowers") && number == 0) {
-			number = 1;
+		if ((other.gameObject.tag == "Player" || other.gameObject.tag == "PlayerWithSuperPowers") && hits == 0) {
+			hits = 1;
 			Instantiate(hit,other.gameObject.transform.position,other.gameObject.transform.rotation);
 			Destroy(other.gameObject);
-		}else if (canMove && other.gameObject.tag != "Laser" && other.gameObject.tag != "BackGround" && other.gameObject.tag != "BackGround") {
+		}else if (canMove && other.gameObject.tag != "Laser" && other.gameObject.tag != "BackGround") {
 			if(other.gameObject.tag == "Shooter")
 			{
 				Instantiate(ShooterDown,other.transform.position,other.transform.rotation);
 				Destroy(other.gameObject);
 			}
-			number = 1;
+			hits = 1;
 			canMove = false;
 			ResetMissileSpeed();
 			gameObject.tag = "BackGround";
@@ -76,9 +76,9 @@ public class Follow : MonoBehaviour {
 	}
 	void ResetMissileSpeed()
 	{
-		GameObject[] temp = GameObject.FindGameObjectsWithTag ("Missile");
-		if (temp.Length != 0) {
-			foreach(GameObject missile in temp)
+		GameObject[] missiles = GameObject.FindGameObjectsWithTag ("Missile");
+		if (missiles.Length != 0) {
+			foreach(GameObject missile in missiles)
 			{
 				missile.GetComponent<Follow>().moveSpeed = 5;
 			}
