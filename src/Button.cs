@@ -93,10 +93,10 @@ public class Button : MonoBehaviour {
                 anim.SetInteger("Anim", 1);
 
                 if (isPickUpButton && canPickUpChange) {
-                    GameObject[] enemiesToSpawnp = GameObject.FindGameObjectsWithTag("UpPicker");
+                    GameObject[] upPickers = GameObject.FindGameObjectsWithTag("UpPicker");
 
-                    foreach (GameObject enemy1 in enemiesToSpawnp) {
-                        enemy1.GetComponent<Animator>().SetInteger("Anim", 1);
+                    foreach (GameObject upPicker in upPickers) {
+                        upPicker.GetComponent<Animator>().SetInteger("Anim", 1);
                     }
 
                     canPickUpChange = false;
@@ -214,18 +214,18 @@ public class Button : MonoBehaviour {
     IEnumerator waitAndChange() {
         spawnedFirst = false;
         yield return new WaitForSeconds(3f);
-        GameObject[] tempLPlayer = GameObject.FindGameObjectsWithTag("Player");
-        GameObject[] tempLBrocken = GameObject.FindGameObjectsWithTag("UpPicker");
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        GameObject[] upPickers = GameObject.FindGameObjectsWithTag("UpPicker");
 
-        foreach (GameObject search in tempLPlayer) {
-            Transform temp = search.transform;
-            Destroy(search);
+        foreach (GameObject player in players) {
+            Transform temp = player.transform;
+            Destroy(player);
             Instantiate(pickUpObjects, temp.position, temp.rotation);
         }
 
-        foreach (GameObject search in tempLBrocken) {
-            Transform temp = search.transform;
-            Destroy(search);
+        foreach (GameObject upPicker in upPickers) {
+            Transform temp = upPicker.transform;
+            Destroy(upPicker);
             GameObject newObj = Instantiate(playerObj, temp.position, temp.rotation) as GameObject;
             if (spawnedFirst) {
                 newObj.GetComponent<PlayerMove>().CanBePlayed = false;
