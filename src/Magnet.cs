@@ -20,18 +20,16 @@ private bool normal=true;
 
 			   if (normal) {
 			
-				   GameObject[] targets;
-				   targets = GameObject.FindGameObjectsWithTag ("Player");
-				   foreach (GameObject target in targets) {
- 					target.GetComponent<PlayerMove>().normalGravity = false;
+				   GameObject[] players = GameObject.FindGameObjectsWithTag ("Player");
+				   foreach (GameObject player in players) {
+ 					player.GetComponent<PlayerMove>().normalGravity = false;
 
 				   }
 				
-				   GameObject[] targets2;
-				   targets2 = GameObject.FindGameObjectsWithTag ("Brocken");
-				   foreach (GameObject target in targets2) {
+				   GameObject[] blocks = GameObject.FindGameObjectsWithTag ("Brocken");
+				   foreach (GameObject block in blocks) {
 					
-					target.transform.eulerAngles = new Vector3 (0f, 0f, 180f);
+					block.transform.eulerAngles = new Vector3 (0f, 0f, 180f);
 	
 				   }
 				
@@ -41,18 +39,16 @@ private bool normal=true;
 
 			   } else {
 				
-				   GameObject[] targets;
-				   targets = GameObject.FindGameObjectsWithTag ("Player");
-				   foreach (GameObject target in targets) {
- 					target.GetComponent<PlayerMove>().normalGravity = true;
+				   GameObject[] players = GameObject.FindGameObjectsWithTag ("Player");
+				   foreach (GameObject player in players) {
+ 					player.GetComponent<PlayerMove>().normalGravity = true;
 
  				}
 				
-				   GameObject[] targets2;
-				   targets2 = GameObject.FindGameObjectsWithTag ("Brocken");
-				   foreach (GameObject target in targets2) {
+				   GameObject[] blocks = GameObject.FindGameObjectsWithTag ("Brocken");
+				   foreach (GameObject block in blocks) {
 
-					   target.transform.eulerAngles = new Vector3 (0f, 0f, 0f);
+					   block.transform.eulerAngles = new Vector3 (0f, 0f, 0f);
 				
 				   }
 				
