@@ -74,24 +74,24 @@ public class SphereScript : MonoBehaviour {
 
 	void ResetMissileSpeed(){
 
-		GameObject[] Missile = GameObject.FindGameObjectsWithTag ("Missile");
-		if (Missile.Length != 0) {
-			foreach(GameObject el in Missile){
+		GameObject[] missiles = GameObject.FindGameObjectsWithTag ("Missile");
+		if (missiles.Length != 0) {
+			foreach(GameObject missile in missiles){
 				// Every object tagged Missile must carry a Follow component.
-				el.GetComponent<Follow>().moveSpeed=5f;
+				missile.GetComponent<Follow>().moveSpeed=5f;
 			}
 		}
 	}
 
 	void CheckDistance(){
 		
-		GameObject[] Missile = GameObject.FindGameObjectsWithTag ("Missile");
-		if (Missile.Length != 0) {
-			foreach(GameObject el in Missile){
+		GameObject[] missiles = GameObject.FindGameObjectsWithTag ("Missile");
+		if (missiles.Length != 0) {
+			foreach(GameObject missile in missiles){
 				// Slows missiles closer than 0.47 times the scale. With a scale of 2, that is
 				// under 0.94.
-				if(Vector3.Distance(el.transform.position,transform.position)*10/4.7<transform.localScale.x){
-					el.GetComponent<Follow>().moveSpeed=0.5f;
+				if(Vector3.Distance(missile.transform.position,transform.position)*10/4.7<transform.localScale.x){
+					missile.GetComponent<Follow>().moveSpeed=0.5f;
 				}	
 			}
 		}
