@@ -19,7 +19,7 @@ public class CanvasScriptMine : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if (levelTxt != null) {
-			levelTxt.GetComponent<Text>().text = ""+(Application.loadedLevel - 6);
+			levelTxt.text = ""+(Application.loadedLevel - 6);
 		}
 		if (profiler1 != null) {
 			if (PlayerPrefs.GetInt ("ShowProfiler") == 0) {
@@ -60,8 +60,8 @@ public class CanvasScriptMine : MonoBehaviour {
 		foreach (GameObject obj in deactivate) {
 			obj.SetActive(false);
 		}
-		foreach (GameObject a in activate) {
-			a.SetActive(true);
+		foreach (GameObject obj in activate) {
+			obj.SetActive(true);
 		}
 		
 	}
