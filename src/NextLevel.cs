@@ -1,4 +1,3 @@
-using System.Linq.Expressions;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,9 +41,9 @@ if (this.playerAlive.Length == 0 && this.playerAlive2.Length == 0 && this.player
 
 		GameObject alphaObj = GameObject.FindGameObjectWithTag ("Alpha");
 
-		alphaObj.GetComponent<SceneFader> ().BeginFade (1);
+		float fadeTime = alphaObj.GetComponent<SceneFader> ().BeginFade (1);
 
-		yield return new WaitForSeconds (0.8f);
+		yield return new WaitForSeconds (fadeTime);
 
 		Application.LoadLevel(Application.loadedLevel + 1);
 }
